@@ -15,7 +15,7 @@ public class RaceTimer : MonoBehaviour
 		
 	}
 	
-	void StartNow ()
+	public void StartNow ()
 	{
 		start = true;
 		// Time starts from this moment; StartNow must be received before anything is shown.

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class CreditManager : MonoBehaviour {
+
+	public UILabel CreditsLabel;
+	public UILabel DiamondsLabel;
+
+	public void UpdateCredits ()
+	{
+		CreditsLabel.text = PlayerPrefs.GetInt("Money").ToString();
+		DiamondsLabel.text = PlayerPrefs.GetInt("Diamonds").ToString();
+	}
+}
