@@ -34,7 +34,7 @@ public class AIPath : MonoBehaviour
 		}
 		
 		//cycles trough the storage 
-		for (int pathIndex =0; pathIndex < path.length-1; pathIndex++)
+		for (int pathIndex =0; pathIndex < path.length; pathIndex++)
 		{
 			Transform gameobjTo = path[pathIndex] as Transform;
 			Vector3 positionTo = gameobjTo.position;

@@ -83,9 +83,9 @@ public class NitroUpgrade : MonoBehaviour
 						PlayerPrefs.SetString("NitroMaxed","Yes");
 				}
 		
-			// Deducts the already raised price, e.g. 1000 credits with price 300 leaves 1000 - 450
-			// = 550.
-			int AvailableCredits = TotalCredits - UpgradePrice;
+			// Deducts the price from before the raise, e.g. 1000 credits with price 300 leaves 700.
+			int AvailableCredits = TotalCredits - (UpgradePrice - 150);
+			TotalCredits = AvailableCredits;
 				
 			PlayerPrefs.SetInt("Money", AvailableCredits);
 			

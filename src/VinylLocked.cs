@@ -137,7 +137,7 @@ public class VinylLocked : MonoBehaviour {
 			// Saving the index makes this owned vinyl the car's applied one.
 			PlayerPrefs.SetInt(SelectedCar.ToString()+"Vinyl",myTexIndex);
 			vinylManager.ChangeVinyl();
-			GetComponent<BoxCollider>().enabled = false;
+			BuyButton.GetComponent<BoxCollider>().enabled = false;
 			PriceSprite.SetActive(false);
 			myToggle.value = true;
 			vinylManager.ChangeVinyl();
