@@ -24,15 +24,32 @@ public abstract class Scene
 		return component;
 	}
 
-	protected static GameObject Obj (string name = "obj", bool active = true)
+	protected static GameObject Obj (string name = "obj", bool active = true, string tag = "Untagged")
 	{
-		var obj = new GameObject(name);
+		var obj = new GameObject(name) { tag = tag };
 		obj.SetActive(active);
 		return obj;
+	}
+
+	protected static GameObject Animated (string name = "animated")
+	{
+		var obj = Obj(name);
+		obj.AddComponent<Animation>();
+		return obj;
+	}
+
+	protected static UILabel Label ()
+	{
+		return Make<UILabel>();
 	}
 
 	protected static void Click (Component button)
 	{
 		button.SendMessage("OnClick");
+	}
+
+	protected static int Pref (string key)
+	{
+		return PlayerPrefs.GetInt(key);
 	}
 }

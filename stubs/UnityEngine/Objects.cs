@@ -112,7 +112,12 @@ namespace UnityEngine
 
 		public T AddComponent<T> () where T : Component
 		{
-			return (T)Attach((Component)Activator.CreateInstance(typeof(T)));
+			return (T)AddComponent(typeof(T));
+		}
+
+		public Component AddComponent (Type componentType)
+		{
+			return Attach((Component)Activator.CreateInstance(componentType));
 		}
 
 		internal Component Attach (Component component)
