@@ -123,7 +123,6 @@ namespace UnityEngine
 		internal Component Attach (Component component)
 		{
 			component.gameObject = this;
-			component.destroyed = false;
 			components.Add(component);
 			var behaviour = component as MonoBehaviour;
 			if (behaviour)
