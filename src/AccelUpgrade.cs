@@ -56,6 +56,7 @@ public class AccelUpgrade : MonoBehaviour
 
     public virtual void UpdateValue()
     {
+        TotalCredits = PlayerPrefs.GetInt("Money");
         // The check is strict, so credits exactly equal to the price are refused.
         if (TotalCredits > UpgradePrice)
         {

@@ -58,6 +58,7 @@ public class NitroUpgrade : MonoBehaviour
 	
 	void UpdateValue()
 	{
+		TotalCredits = PlayerPrefs.GetInt("Money");
 		// Strictly greater, so credits equal to the price are refused and the prompt is shown
 		// instead.
 		if(TotalCredits > UpgradePrice)

@@ -70,6 +70,7 @@ public class SpeedUpgrade : MonoBehaviour
 
 	public virtual void UpdateValue()
 	{
+		TotalCredits = PlayerPrefs.GetInt("Money");
 		// The check is strict, so credits exactly equal to the price are not enough.
 		if (TotalCredits > UpgradePrice)
 		{

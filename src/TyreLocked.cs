@@ -81,11 +81,13 @@ public class TyreLocked : MonoBehaviour {
 	}
     
     /// <summary>
-    /// Pays with "Money", or with "Diamonds" when isPro. The balances are not re-read here; they
-    /// hold what Start or GetIt last loaded.
+    /// Pays with "Money", or with "Diamonds" when isPro. Both balances are read again first, because
+    /// other slots may have spent since Start or GetIt.
     /// </summary>
     public virtual void BuyOrSelect() {
 		
+		TotalCredits = PlayerPrefs.GetInt("Money");
+		TotalDiamonds = PlayerPrefs.GetInt("Diamonds");
 		if( !isPro ){
 			if( TotalCredits > TirePrice && locked ){
 				PlayerPrefs.SetString( SavedTireName ,"Unlocked" );

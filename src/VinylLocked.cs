@@ -74,6 +74,8 @@ public class VinylLocked : MonoBehaviour {
 	}
 	
 	public void  BuyOrSelect (){
+	TotalCredits = PlayerPrefs.GetInt("Money");
+	TotalDiamonds = PlayerPrefs.GetInt("Diamonds");
 	if(!isPro){
 		// Needs strictly more coins than the price: with 500 coins, a 500 price opens the prompt.
 		// An already unlocked entry also ends up in the prompt branch.

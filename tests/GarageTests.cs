@@ -170,6 +170,7 @@ public class GarageTests : Scene
 		var price = Label();
 		var upgrade = Upgrade(type, levels, sprites, price);
 		Assert.Equal("300", price.text);
+		var other = Upgrade(type, levels, Sprites(), Label());
 		var button = Make<UpgradeButton>(b => { b.gameObject.AddComponent<Animation>(); b.myMain = upgrade.gameObject; });
 		Click(button);
 		Assert.Equal(700, Pref("Money"));
@@ -178,6 +179,9 @@ public class GarageTests : Scene
 		Assert.Equal(250, Pref("Money"));
 		Assert.Equal("250", credits.CreditsLabel.text);
 		Assert.Equal("600", price.text);
+		other.SendMessage("UpdateValue");
+		Assert.True(prompt.activeSelf);
+		Assert.Equal(250, Pref("Money"));
 		Assert.Equal(2, Pref("2" + levels));
 		Assert.Equal(new[] { lit, lit, "UpgradeValueOff" }, sprites.Take(3).Select(s => s.spriteName));
 		Assert.Equal(new[] { "Button", "Button" }, button.animation.played);
@@ -223,6 +227,7 @@ public class GarageTests : Scene
 		var manager = Make<TyreManager>(m => { m.CarMats = mats; m.TyreTexs = textures; });
 		Assert.Same(textures[0], mats[1].mainTexture);
 		var tyre = Tyre("Tire02", 500, 1, manager);
+		var second = Tyre("Tire03", 300, 2, manager);
 		Engine.Frame();
 		Assert.Equal("500", tyre.OwnedLabel.text);
 		Click(tyre);
@@ -236,6 +241,8 @@ public class GarageTests : Scene
 		Assert.False(tyre.BuyButton.GetComponent<BoxCollider>().enabled);
 		manager.gameObject.SetActive(false);
 		Assert.Same(textures[1], mats[1].mainTexture);
+		second.BuyOrSelect();
+		Assert.Equal(200, Pref("Money"));
 	}
 
 	[Fact]
@@ -246,6 +253,7 @@ public class GarageTests : Scene
 		var first = Tyre("Tire01", 900, 0);
 		var equal = Tyre("Tire02", 300, 1);
 		var pro = Tyre("Tire03", 400, 2, null, true);
+		var secondPro = Tyre("Tire04", 50, 3, null, true);
 		Engine.Frame();
 		Assert.False(first.locked);
 		Assert.True(first.myToggle.value);
@@ -256,6 +264,8 @@ public class GarageTests : Scene
 		Assert.Equal(100, Pref("Diamonds"));
 		Assert.Equal(300, Pref("Money"));
 		Assert.Equal(2, Pref("0Tire"));
+		secondPro.BuyOrSelect();
+		Assert.Equal(50, Pref("Diamonds"));
 	}
 
 	[Fact]
@@ -266,6 +276,7 @@ public class GarageTests : Scene
 		var mat = new Material();
 		var manager = Make<VinylManager>(m => { m.VinylsLists = new[] { new TextureList { textures = textures } }; m.CarMats = new[] { mat }; });
 		var vinyl = Vinyl("Vinyl01", 400, 1, manager);
+		var second = Vinyl("Vinyl02", 300, 2, manager);
 		Engine.Frame();
 		Assert.True(vinyl.locked);
 		Click(vinyl);
@@ -275,6 +286,8 @@ public class GarageTests : Scene
 		Assert.Equal(600, Pref("Money"));
 		Assert.Equal("Unlocked", PlayerPrefs.GetString("0Vinyl01"));
 		Assert.Equal("Owned", vinyl.OwnedLabel.text);
+		second.BuyOrSelect();
+		Assert.Equal(300, Pref("Money"));
 		PlayerPrefs.SetInt("0Vinyl", 0);
 		manager.SetDefault();
 		Assert.Same(textures[0], mat.mainTexture);
@@ -294,6 +307,7 @@ public class GarageTests : Scene
 		var first = Vinyl("Vinyl00", 900, 0);
 		var equal = Vinyl("Vinyl01", 300, 1);
 		var pro = Vinyl("Vinyl02", 400, 2, null, true);
+		var secondPro = Vinyl("Vinyl03", 50, 3, null, true);
 		Engine.Frame();
 		Assert.False(first.locked);
 		Assert.Equal("Owned", first.OwnedLabel.text);
@@ -303,6 +317,8 @@ public class GarageTests : Scene
 		pro.BuyOrSelect();
 		Assert.Equal(100, Pref("Diamonds"));
 		Assert.Equal("Unlocked", PlayerPrefs.GetString("0Vinyl02"));
+		secondPro.BuyOrSelect();
+		Assert.Equal(50, Pref("Diamonds"));
 	}
 
 	[Fact]
