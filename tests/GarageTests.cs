@@ -145,6 +145,9 @@ public class GarageTests : Scene
 	{
 		PlayerPrefs.SetInt("Money", 500);
 		PlayerPrefs.SetInt("Diamonds", 650);
+		Engine.Frame();
+		Assert.Equal("500", credits.CreditsLabel.text);
+		Assert.Equal("650", credits.DiamondsLabel.text);
 		PlayerPrefs.SetString("Judge Challanger", "Locked");
 		Assert.False(Car("Judge Challanger", 0, 0).locked);
 		var car = Car("Racer", 500);
