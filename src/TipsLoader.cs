@@ -32,7 +32,7 @@ public class TipsLoader : MonoBehaviour {
 	// Keeps the tip on screen briefly before the track loads.
 	yield return new WaitForSeconds(1.2f);
 	
-	Application.LoadLevel("ToonTrack");
+	Application.LoadLevel(myTrack);
 	}
 	
 	public void  Main (){}

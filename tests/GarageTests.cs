@@ -488,14 +488,18 @@ public class GarageTests : Scene
 	}
 
 	[Fact]
-	public void TipsLoaderShowsATipAndLoadsTheTrackAfterOnePointTwoSeconds ()
+	public void TipsLoaderShowsATipAndLoadsThePickedTrackAfterOnePointTwoSeconds ()
 	{
-		var tips = Make<TipsLoader>(t => { t.gameObject.AddComponent<UILabel>(); t.Tips = new[] { "Drift!" }; });
+		TipsLoader tips = null;
+		Engine.levels["Loading"] = () => tips = Make<TipsLoader>(t => { t.gameObject.AddComponent<UILabel>(); t.Tips = new[] { "Drift!" }; });
+		GameManager.GameType = "TimeTrial";
+		Click(Make<NewRaceButton>(n => n.myLevel = "Egypt"));
+		Engine.Frame(0.1f);
 		Assert.Equal("Drift!", tips.GetComponent<UILabel>().text);
 		Engine.Run(1.1f, 0.1f);
-		Assert.Equal("", Application.loadedLevelName);
+		Assert.Equal("Loading", Application.loadedLevelName);
 		Engine.Frame(0.1f);
-		Assert.Equal("ToonTrack", Application.loadedLevelName);
+		Assert.Equal("Egypt", Application.loadedLevelName);
 	}
 
 	[Fact]
