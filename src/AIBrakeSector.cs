@@ -48,7 +48,7 @@ public class AIBrakeSector : MonoBehaviour
 				((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRL.brakeTorque = 0;
 			}
 			
-			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).isBreaking = true;
+			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).isBreaking = carSpeed >= minCarSpeed;
 		}
 	}
 	

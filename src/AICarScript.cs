@@ -218,6 +218,11 @@ public class AICarScript : MonoBehaviour
 			wheelRL.brakeTorque = decellarationSpeed;
 			wheelRR.brakeTorque = decellarationSpeed;
 		}
+		else
+		{
+			wheelRL.motorTorque = 0;
+			wheelRR.motorTorque = 0;
+		}
 		
 	}
 	/// <summary>

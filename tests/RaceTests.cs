@@ -312,7 +312,10 @@ public class RaceTests : Scene
 	[Fact]
 	public void BrakeSectorBrakesOnlyFastAICarsAndLetsGoOnExit ()
 	{
-		var car = AICar(null);
+		var car = AICar(Path());
+		car.wheelRL.radius = 0.4f;
+		car.wheelRL.rpm = 500;
+		Engine.Frame();
 		var body = Obj("body", true, "AI");
 		body.transform.parent = car.transform;
 		var trigger = body.AddComponent<BoxCollider>();
@@ -322,6 +325,9 @@ public class RaceTests : Scene
 		Assert.True(car.inSector);
 		Assert.Equal(100, car.wheelRL.brakeTorque);
 		Assert.True(car.isBreaking);
+		Engine.Frame();
+		Assert.Equal(0, car.wheelRL.motorTorque);
+		Assert.Equal(100, car.wheelRL.brakeTorque);
 		car.currentSpeed = 49;
 		sector.SendMessage("OnTriggerStay", trigger);
 		Assert.False(car.inSector);
