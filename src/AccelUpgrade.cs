@@ -17,11 +17,17 @@ public class AccelUpgrade : MonoBehaviour
     public GameObject PurchasedMenu;
     public GameObject Disabler;
     public UISprite BuyButton;
+    private int BasePrice;
 
     public AccelUpgrade()
     {
         OffSprite = "UpgradeValueOff";
         AccelOnSprite = "AccelUp";
+    }
+
+    public virtual void Awake()
+    {
+        BasePrice = UpgradePrice;
     }
 
     public virtual void OnEnable()
@@ -33,6 +39,7 @@ public class AccelUpgrade : MonoBehaviour
         for (var i = 0; i < Accel.Length; i++)
             Accel[i].spriteName = OffSprite;
         AccelValue = PlayerPrefs.GetInt(CarIndex + "Accel");
+        UpgradePrice = BasePrice + AccelValue * 150;
         Debug.Log(AccelValue.ToString());
         for (var i = 0; i < AccelValue; i++)
             Accel[i].spriteName = AccelOnSprite;

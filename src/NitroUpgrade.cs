@@ -17,6 +17,13 @@ public class NitroUpgrade : MonoBehaviour
 	public GameObject PurchasedMenu;
 	public GameObject Disabler;
 	public UISprite BuyButton;
+	private int BasePrice;
+	
+	void Awake ()
+	{
+		BasePrice = UpgradePrice;
+	}
+	
 	// Use this for initialization
 	void OnEnable () 
 	{
@@ -26,6 +33,7 @@ public class NitroUpgrade : MonoBehaviour
 		// The nitro level is saved per car under a key like "3Nitro" and defaults to 0 when
 		// unsaved.
 		NitroValue = PlayerPrefs.GetInt(CarIndex.ToString() + "Nitro");
+		UpgradePrice = BasePrice + NitroValue * 150;
 		
 		for (int b = 0; b < Nitro.Length; b++)
 			Nitro[b].spriteName = OffSprite;
@@ -67,7 +75,7 @@ public class NitroUpgrade : MonoBehaviour
 			NitroValue++;
 			
 			// Each purchase raises the price by 150, e.g. 300 becomes 450; the new price is not
-			// saved, so it resets to the inspector value next time.
+			// saved; OnEnable derives it again from the saved level.
 			UpgradePrice = UpgradePrice + 150;
 			PriceLabel.text = UpgradePrice.ToString();
 			

@@ -30,9 +30,16 @@ public class SpeedUpgrade : MonoBehaviour
 	public GameObject Disabler;
 
 	public UISprite BuyButton;
+
+	private int BasePrice;
 	#endregion
 
 	#region Methods
+
+	public virtual void Awake()
+	{
+		BasePrice = UpgradePrice;
+	}
 
 	public virtual void OnEnable()
 	{
@@ -40,6 +47,7 @@ public class SpeedUpgrade : MonoBehaviour
 		CarIndex = PlayerPrefs.GetInt("SelectedIndex");
 		// Levels are stored per car, e.g. key "2Speed" for car 2; a missing key reads as 0.
 		SpeedValue = PlayerPrefs.GetInt(CarIndex.ToString() + "Speed");
+		UpgradePrice = BasePrice + SpeedValue * 150;
 		for (int i = 0; i < Speed.Length; i = 1 + i)
 		{
 			Speed[i].spriteName = OffSprite;
@@ -75,7 +83,8 @@ public class SpeedUpgrade : MonoBehaviour
 		if (TotalCredits > UpgradePrice)
 		{
 			SpeedValue++;
-			// The raised price is held only in this field and is never saved to PlayerPrefs.
+			// The raised price is held only in this field; OnEnable derives it again from the
+			// saved level.
 			UpgradePrice += 150;
 			PriceLabel.text = UpgradePrice.ToString();
 			PlayerPrefs.SetInt(CarIndex.ToString() + "Speed", SpeedValue);

@@ -173,7 +173,8 @@ public class GarageTests : Scene
 		var price = Label();
 		var upgrade = Upgrade(type, levels, sprites, price);
 		Assert.Equal("300", price.text);
-		var other = Upgrade(type, levels, Sprites(), Label());
+		var otherPrice = Label();
+		var other = Upgrade(type, levels, Sprites(), otherPrice);
 		var button = Make<UpgradeButton>(b => { b.gameObject.AddComponent<Animation>(); b.myMain = upgrade.gameObject; });
 		Click(button);
 		Assert.Equal(700, Pref("Money"));
@@ -185,6 +186,9 @@ public class GarageTests : Scene
 		other.SendMessage("UpdateValue");
 		Assert.True(prompt.activeSelf);
 		Assert.Equal(250, Pref("Money"));
+		other.gameObject.SetActive(false);
+		other.gameObject.SetActive(true);
+		Assert.Equal("600", otherPrice.text);
 		Assert.Equal(2, Pref("2" + levels));
 		Assert.Equal(new[] { lit, lit, "UpgradeValueOff" }, sprites.Take(3).Select(s => s.spriteName));
 		Assert.Equal(new[] { "Button", "Button" }, button.animation.played);
@@ -197,13 +201,13 @@ public class GarageTests : Scene
 	[InlineData(typeof(NitroUpgrade), "Nitro")]
 	public void AnUpgradeRefusesAnEqualBalanceAndStopsAtLevelNine (Type type, string levels)
 	{
-		PlayerPrefs.SetInt("Money", 300);
+		PlayerPrefs.SetInt("Money", 1500);
 		PlayerPrefs.SetInt("0" + levels, 8);
 		var price = Label();
 		var upgrade = Upgrade(type, levels, Sprites(), price);
 		upgrade.SendMessage("UpdateValue");
 		Assert.True(prompt.activeSelf);
-		Assert.Equal(300, Pref("Money"));
+		Assert.Equal(1500, Pref("Money"));
 		PlayerPrefs.SetInt("Money", 10000);
 		upgrade.gameObject.SetActive(false);
 		upgrade.gameObject.SetActive(true);
