@@ -16,7 +16,7 @@ public class WheelAlignment_Script : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		RaycastHit hitInfo = default(RaycastHit);
+		RaycastHit hitInfo;
 		Vector3 position = CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center);
 		// The ray covers suspension travel plus wheel radius; on a hit the wheel sits one radius
 		// above the contact point.
@@ -29,17 +29,17 @@ public class WheelAlignment_Script : MonoBehaviour
 			// With no ground in reach, the wheel hangs at full suspension extension.
 			transform.position = position - CorrespondingCollider.transform.up * CorrespondingCollider.suspensionDistance;
 		}
-		transform.rotation = CorrespondingCollider.transform.rotation * Quaternion.Euler(RotationValue, CorrespondingCollider.steerAngle, (float)0);
+		transform.rotation = CorrespondingCollider.transform.rotation * Quaternion.Euler(RotationValue, CorrespondingCollider.steerAngle, 0);
 		// rpm times 6 gives degrees per second (360 / 60).
 		RotationValue += CorrespondingCollider.rpm * 6 * Time.deltaTime;
-		WheelHit hit = default(WheelHit);
+		WheelHit hit;
 		CorrespondingCollider.GetGroundHit(out hit);
 		// A slip prefab is spawned on every physics step while sideways slip exceeds 2.
 		if (Mathf.Abs(hit.sidewaysSlip) > 2f)
 		{
-			if ((bool)SlipPrefab)
+			if (SlipPrefab)
 			{
-				UnityEngine.Object.Instantiate(SlipPrefab, hit.point, Quaternion.identity);
+				Instantiate(SlipPrefab, hit.point, Quaternion.identity);
 			}
 		}
 	}
