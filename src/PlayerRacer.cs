@@ -18,21 +18,21 @@ public class PlayerRacer : MonoBehaviour
 
 	public Transform[] BackWheels;
 
-	public float MaxSpeed = (float)8;
+	public float MaxSpeed = 8;
 
-	public float MaxReverse = (float)-3;
+	public float MaxReverse = -3;
 
-	public float SpeedAcceleration = (float)0.01f;
+	public float SpeedAcceleration = 0.01f;
 
 	public float Speed;
 
-	public float MaxRotateSpeed = (float)30;
+	public float MaxRotateSpeed = 30;
 
 	private float RotateSpeed;
 
-	public float Drag = (float)0.095f;
+	public float Drag = 0.095f;
 
-	public float MaxDrift = (float)20;
+	public float MaxDrift = 20;
 
 	private float Drift;
 
@@ -88,35 +88,35 @@ public class PlayerRacer : MonoBehaviour
 			{
 				// Speed grows only while below MaxSpeed + NitroSpeed, so the last step can
 				// overshoot the cap by one acceleration step.
-				if (!(Speed >= this.MaxSpeed + NitroSpeed))
+				if (Speed < MaxSpeed + NitroSpeed)
 				{
-					Speed += (float)(this.SpeedAcceleration + NitroAcceleration);
+					Speed += SpeedAcceleration + NitroAcceleration;
 				}
 			}
 			else if (Input.GetKey(DownButton))
 			{
-				if (!(Speed <= this.MaxReverse))
+				if (Speed > MaxReverse)
 				{
 					// Reverse speed drops at twice the forward rate, 0.02 per frame at the default
 					// 0.01.
-					Speed -= (float)this.SpeedAcceleration * 2;
+					Speed -= SpeedAcceleration * 2;
 				}
 			}
 			else
 			{
 				// Coasting multiplies speed by Drag every frame, so 8 falls to 0.76 after one
 				// frame at the default 0.095.
-				Speed *= (float)Drag;
+				Speed *= Drag;
 			}
 			if (Input.GetKey(RightButton))
 			{
 				// Steering closes 10% of the gap to the limit each frame: from 0 toward 30, the
 				// first step is 3.
-				RotateSpeed -= (float)((RotateSpeed - this.MaxRotateSpeed) * 0.1f);
+				RotateSpeed -= (RotateSpeed - MaxRotateSpeed) * 0.1f;
 			}
 			else if (Input.GetKey(LeftButton))
 			{
-				RotateSpeed -= (float)((RotateSpeed + this.MaxRotateSpeed) * 0.1f);
+				RotateSpeed -= (RotateSpeed + MaxRotateSpeed) * 0.1f;
 			}
 			else if (RotateSpeed != 0)
 			{
@@ -125,7 +125,7 @@ public class PlayerRacer : MonoBehaviour
 				RotateSpeed *= 0.8f;
 				Drifting = false;
 			}
-			for (int i = 0; i < FrontWheels.Length; i = 1 + i)
+			for (int i = 0; i < FrontWheels.Length; i++)
 			{
 				Vector3 wheelAngles = FrontWheels[i].eulerAngles;
 				wheelAngles.y = transform.eulerAngles.y + RotateSpeed * 0.3f;
@@ -140,28 +140,28 @@ public class PlayerRacer : MonoBehaviour
 				}
 			}
 		}
-		transform.Translate(Vector3.forward * Time.deltaTime * (float)Speed, Space.Self);
+		transform.Translate(Vector3.forward * Time.deltaTime * Speed, Space.Self);
 		// Turning scales with speed clamped to [-1, 1], so a stopped car cannot turn and a
 		// reversing car steers the opposite way.
-		transform.Rotate(Vector3.up * Time.deltaTime * (float)RotateSpeed * Mathf.Clamp(Speed, (float)-1, (float)1), Space.World);
+		transform.Rotate(Vector3.up * Time.deltaTime * RotateSpeed * Mathf.Clamp(Speed, -1, 1), Space.World);
 		Quaternion rotation = transform.rotation;
 		// This zeroes the quaternion's z component, not an Euler angle.
 		rotation.z = 0;
 		transform.rotation = rotation;
 		// With the defaults, a drift starts only at a speed of at least 6.4 and a turn rate of at
 		// least 18 either way.
-		if (!(Speed < this.MaxSpeed * 0.8f))
+		if (Speed >= MaxSpeed * 0.8f)
 		{
-			if (!(RotateSpeed < this.MaxRotateSpeed * 0.6f))
+			if (RotateSpeed >= MaxRotateSpeed * 0.6f)
 			{
-				Drift -= (float)((Drift - this.MaxDrift) * 0.1f);
-				Speed *= (float)Drag;
+				Drift -= (Drift - MaxDrift) * 0.1f;
+				Speed *= Drag;
 				Drifting = true;
 			}
-			else if (!(RotateSpeed > -this.MaxRotateSpeed * 0.6f))
+			else if (RotateSpeed <= -MaxRotateSpeed * 0.6f)
 			{
-				Drift -= (float)((Drift + this.MaxDrift) * 0.1f);
-				Speed *= (float)Drag;
+				Drift -= (Drift + MaxDrift) * 0.1f;
+				Speed *= Drag;
 				Drifting = true;
 			}
 		}
@@ -176,7 +176,7 @@ public class PlayerRacer : MonoBehaviour
 		{
 			// When nitro time runs out, the boost values are reset and every NitroJet child under
 			// Hull stops emitting.
-			if (!(NitroTime > 0))
+			if (NitroTime <= 0)
 			{
 				NitroOn = false;
 				NitroTime = 0f;
@@ -208,12 +208,12 @@ public class PlayerRacer : MonoBehaviour
 	{
 		if (collision.transform.tag == "Obstacle")
 		{
-			Speed *= (float)0.5f;
+			Speed *= 0.5f;
 			Quaternion rotation = transform.rotation;
 			// Obstacle hits halve speed and push the car toward the next checkpoint, then restore
 			// the old rotation so only the force uses that heading.
 			transform.LookAt(GameController.GetComponent<GameController>().CheckPoints[NextCheckPoint].position);
-			GetComponent<Rigidbody>().AddForce(transform.forward * this.Speed * (float)100);
+			GetComponent<Rigidbody>().AddForce(transform.forward * Speed * 100);
 			transform.rotation = rotation;
 		}
 	}
