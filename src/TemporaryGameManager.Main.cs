@@ -198,25 +198,25 @@ public class Player_move : MonoBehaviour
         // The checks are not else-linked, so one frame can pass through several turns if limits
         // already hold.
         if (headingto == 1)
-            if (!(transform.position.x >= z_to_change_one))
+            if (transform.position.x < z_to_change_one)
             {
                 headingto = 2;
                 transform.rotation = Quaternion.Euler(0, 0, 0);
             }
         if (headingto == 2)
-            if (!(transform.position.z <= x_to_change_two))
+            if (transform.position.z > x_to_change_two)
             {
                 headingto = 3;
                 transform.rotation = Quaternion.Euler(0, 90, 0);
             }
         if (headingto == 3)
-            if (!(transform.position.x <= z_to_change_three))
+            if (transform.position.x > z_to_change_three)
             {
                 headingto = 4;
                 transform.rotation = Quaternion.Euler(0, 180, 0);
             }
         if (headingto == 4)
-            if (!(transform.position.z >= x_to_change_four))
+            if (transform.position.z < x_to_change_four)
             {
                 headingto = 1;
                 transform.rotation = Quaternion.Euler(0, 270, 0);
@@ -259,14 +259,14 @@ public class Camera_smoothfollow : MonoBehaviour
             return;
         var wantedRotationAngle = target.eulerAngles.y;
         var wantedHeight = target.position.y + height;
-        var currrentRotationAngle = transform.eulerAngles.y;
+        var currentRotationAngle = transform.eulerAngles.y;
         var currentHeight = transform.position.y;
         // The damping multiplied by deltaTime is the lerp fraction each frame, for example 3 at 60
         // fps gives about 0.05. A very low frame rate can push it past 1.
-        currrentRotationAngle = Mathf.LerpAngle(currrentRotationAngle, wantedRotationAngle,
+        currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle,
             rotationDamping * Time.deltaTime);
         currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
-        var currentRotation = Quaternion.Euler(0, currrentRotationAngle, 0);
+        var currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
         // Position is set behind the target along the smoothed yaw, and then only the height is
         // replaced with the damped value.
         transform.position = target.position;
