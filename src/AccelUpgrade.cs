@@ -49,7 +49,7 @@ public class AccelUpgrade : MonoBehaviour
         {
             PriceLabel.text = "Max";
             BuyButton.GetComponent<UIButton>().isEnabled = false;
-            ((Collider) BuyButton.GetComponent<BoxCollider>()).enabled = false;
+            BuyButton.GetComponent<BoxCollider>().enabled = false;
             if (!PlayerPrefs.HasKey("AccelMaxed"))
                 PlayerPrefs.SetString("AccelMaxed", "Yes");
         }
@@ -57,7 +57,7 @@ public class AccelUpgrade : MonoBehaviour
         {
             PriceLabel.text = UpgradePrice.ToString();
             BuyButton.GetComponent<UIButton>().isEnabled = true;
-            ((Collider) BuyButton.GetComponent<BoxCollider>()).enabled = true;
+            BuyButton.GetComponent<BoxCollider>().enabled = true;
         }
     }
 
@@ -77,14 +77,13 @@ public class AccelUpgrade : MonoBehaviour
             {
                 PriceLabel.text = "Max";
                 BuyButton.GetComponent<UIButton>().isEnabled = false;
-                ((Collider) BuyButton.GetComponent<BoxCollider>()).enabled = false;
+                BuyButton.GetComponent<BoxCollider>().enabled = false;
                 PlayerPrefs.SetString("AccelMaxed", "Yes");
             }
             // This subtracts the pre-increment price. Moving it after a change to the 150 step
             // without matching it would charge the wrong amount.
-            var subtract = TotalCredits - (UpgradePrice - 150);
-            PlayerPrefs.SetInt("Money", subtract);
-            TotalCredits = subtract;
+            TotalCredits -= UpgradePrice - 150;
+            PlayerPrefs.SetInt("Money", TotalCredits);
             for (var i = 0; i < AccelValue; i++)
                 Accel[i].spriteName = AccelOnSprite;
             // Money is saved before this refresh so the credit display reads the new balance.

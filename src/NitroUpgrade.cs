@@ -27,7 +27,7 @@ public class NitroUpgrade : MonoBehaviour
 	// Use this for initialization
 	void OnEnable () 
 	{
-		TotalCredits = PlayerPrefs.GetInt(("Money"));
+		TotalCredits = PlayerPrefs.GetInt("Money");
 		
 		CarIndex = PlayerPrefs.GetInt("SelectedIndex");
 		// The nitro level is saved per car under a key like "3Nitro" and defaults to 0 when
@@ -93,10 +93,9 @@ public class NitroUpgrade : MonoBehaviour
 				}
 		
 			// Deducts the price from before the raise, e.g. 1000 credits with price 300 leaves 700.
-			int AvailableCredits = TotalCredits - (UpgradePrice - 150);
-			TotalCredits = AvailableCredits;
+			TotalCredits -= UpgradePrice - 150;
 				
-			PlayerPrefs.SetInt("Money", AvailableCredits);
+			PlayerPrefs.SetInt("Money", TotalCredits);
 			
 			for (int b = 0; b < NitroValue; b++)
 				Nitro[b].spriteName = NitroOnSprite;

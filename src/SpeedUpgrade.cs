@@ -48,12 +48,12 @@ public class SpeedUpgrade : MonoBehaviour
 		// Levels are stored per car, e.g. key "2Speed" for car 2; a missing key reads as 0.
 		SpeedValue = PlayerPrefs.GetInt(CarIndex.ToString() + "Speed");
 		UpgradePrice = BasePrice + SpeedValue * 150;
-		for (int i = 0; i < Speed.Length; i = 1 + i)
+		for (int i = 0; i < Speed.Length; i++)
 		{
 			Speed[i].spriteName = OffSprite;
 		}
 		// A stored level larger than Speed.Length would index past the sprite array.
-		for (int j = 0; j < SpeedValue; j = 1 + j)
+		for (int j = 0; j < SpeedValue; j++)
 		{
 			Speed[j].spriteName = SpeedOnSprite;
 		}
@@ -100,10 +100,9 @@ public class SpeedUpgrade : MonoBehaviour
 			}
 			// The charge is the price before the raise: with 1000 credits at 300, the price
 			// becomes 450 and 700 credits remain.
-			int value = TotalCredits - (UpgradePrice - 150);
-			TotalCredits = value;
-			PlayerPrefs.SetInt("Money", value);
-			for (int i = 0; i < SpeedValue; i = 1 + i)
+			TotalCredits -= UpgradePrice - 150;
+			PlayerPrefs.SetInt("Money", TotalCredits);
+			for (int i = 0; i < SpeedValue; i++)
 			{
 				Speed[i].spriteName = SpeedOnSprite;
 			}

@@ -79,8 +79,7 @@ public class CarLocked : MonoBehaviour
                 PlayerPrefs.SetString(CarName, "Unlocked");
                 // The cast to int is needed because PlayerPrefs stores int while the totals are
                 // long.
-                var SetMoney = (int) (TotalCredits - CarPrice);
-                PlayerPrefs.SetInt("Money", SetMoney);
+                PlayerPrefs.SetInt("Money", (int) (TotalCredits - CarPrice));
                 locked = false;
                 creditManager.GetComponent<CreditManager>().UpdateCredits();
                 show = false;
@@ -104,8 +103,7 @@ public class CarLocked : MonoBehaviour
         {
             TotalDiamonds = PlayerPrefs.GetInt("Diamonds");
             PlayerPrefs.SetString(CarName, "Unlocked");
-            var SetMoney = (int) (TotalDiamonds - CarPrice);
-            PlayerPrefs.SetInt("Diamonds", SetMoney);
+            PlayerPrefs.SetInt("Diamonds", (int) (TotalDiamonds - CarPrice));
             locked = false;
             creditManager.GetComponent<CreditManager>().UpdateCredits();
             show = false;
