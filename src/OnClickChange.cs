@@ -16,9 +16,9 @@ public class OnClickChange : MonoBehaviour {
 	{
 		// Turns the chosen camera effect on or off, then swaps this button for its opposite.
 		if (bloom == true)
-			(Cam.GetComponent<FastBloom>()).enabled = (myValue);
+			Cam.GetComponent<FastBloom>().enabled = myValue;
 		else
-			((Cam.GetComponent("AmplifyColorEffect") as MonoBehaviour)).enabled = (myValue);
+			(Cam.GetComponent("AmplifyColorEffect") as MonoBehaviour).enabled = myValue;
 		
 		OtherButton.SetActive(true);
 		gameObject.SetActive(false);

@@ -31,15 +31,14 @@ public class SelectButton : MonoBehaviour
 	/// </summary>
 	public virtual void OnClick()
 	{
-		bool g = true;
 		if (isBack)
 		{
 			TopBar.animation["TopBar"].speed = 1f;
 			TopBar.animation.Play("TopBar");
-			for (int i = 0; i < mySpecs.Length; i = 1 + i)
+			for (int i = 0; i < mySpecs.Length; i++)
 			{
 				// Only active spec panels are animated.
-				if (mySpecs[i].active == g)
+				if (mySpecs[i].active)
 				{
 					mySpecs[i].animation["Specs"].speed = 1.9f;
 					mySpecs[i].animation.Play("Specs");
@@ -63,9 +62,9 @@ public class SelectButton : MonoBehaviour
 			TopBar.animation["TopBar"].normalizedTime = 1f;
 			TopBar.animation["TopBar"].speed = -1f;
 			TopBar.animation.Play("TopBar");
-			for (int j = 0; j < mySpecs.Length; j = 1 + j)
+			for (int j = 0; j < mySpecs.Length; j++)
 			{
-				if (mySpecs[j].active == g)
+				if (mySpecs[j].active)
 				{
 					mySpecs[j].animation["Specs"].normalizedTime = 1f;
 					mySpecs[j].animation["Specs"].speed = -1.9f;
